@@ -1,0 +1,7 @@
+public class ActionEnums
+{
+    public enum ActionID
+    {
+        RefreshUICoins
+    }
+}

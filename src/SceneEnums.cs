@@ -1,0 +1,25 @@
+public class SceneEnums
+{
+    /// <summary>
+    /// The scenes in build order.
+    /// </summary>
+    public enum SceneID
+    {
+        SceneDev,
+        GameScene,
+        PlayerSelectScene
+    }
+
+    public static string GetSceneString(SceneID sceneID)
+    {
+        switch (sceneID)
+        {
+            case SceneID.SceneDev:
+                return "Scene-Dev";
+            case SceneID.GameScene:
+                return "1_GameScene";
+            default:
+                return "2_PlayerSelectScene";
+        }
+    }
+}

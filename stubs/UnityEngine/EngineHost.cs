@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine's host side: the player loop at a fixed step, the key presses, the build
+// list, host-registered assets and the renderer (a print of what the active objects show).
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        private static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+
+        // The scenes in build order.
+        public static string[] BuildScenes = new string[0];
+        public static string LastOpenedURL { get; internal set; }
+        public static int FrameCount { get; private set; }
+        internal static HashSet<KeyCode> KeysDown { get; private set; } = new HashSet<KeyCode>();
+
+        // Registers a prefab or other asset for Resources.Load; a GameObject leaves its scene.
+        public static void RegisterResource(string path, Object asset)
+        {
+            if (asset is GameObject go) Detach(go);
+            Resources.assets[path] = asset;
+        }
+
+        private static void Detach(GameObject go)
+        {
+            GameObject.all.Remove(go);
+            foreach (Transform child in go.transform.children) Detach(child.gameObject);
+        }
+
+        // The key is down during the next frame.
+        public static void PressKey(KeyCode key) { pressed.Add(key); }
+
+        public static void Run(float seconds)
+        {
+            for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds / Time.deltaTime)); i++) Frame();
+        }
+
+        private static void Frame()
+        {
+            FrameCount++;
+            Time.time += Time.deltaTime;
+            KeysDown = pressed;
+            pressed = new HashSet<KeyCode>();
+            SceneManager.ApplyPendingLoads();
+            MonoBehaviour[] behaviours = GameObject.all.SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy && !b.started))
+            {
+                behaviour.started = true;
+                behaviour.Call("Start");
+            }
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy && b.started)) behaviour.Call("Update");
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b)) behaviour.RunScheduled();
+            KeysDown = new HashSet<KeyCode>();
+        }
+
+        // One line for each active object that shows something: path, then what its components show.
+        public static string Render()
+        {
+            StringBuilder output = new StringBuilder();
+            foreach (GameObject go in GameObject.all.Where(go => go.activeInHierarchy))
+            {
+                List<string> shown = go.components.Select(c => c.Show()).Where(s => s != null).ToList();
+                if (go.transform.localScale != Vector3.one) shown.Add("scale=" + go.transform.localScale);
+                if (shown.Count == 0) continue;
+                string path = go.name;
+                for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+                output.AppendLine(path + ": " + string.Join(" | ", shown));
+            }
+            return output.ToString();
+        }
+
+        // Destroys every object, clears the scenes, the host settings and the clock: a fresh engine.
+        public static void Reset()
+        {
+            SceneManager.Reset();
+            foreach (GameObject go in GameObject.all.ToArray()) Object.DestroyImmediate(go);
+            Resources.assets.Clear();
+            pressed.Clear();
+            BuildScenes = new string[0];
+            LastOpenedURL = null;
+            Time.time = 0f;
+        }
+    }
+}
