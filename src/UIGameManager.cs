@@ -4,10 +4,10 @@ using UnityEngine.UI;
 public class UIGameManager : Singleton<UIGameManager>
 {
     [Header("UI")]
-    [SerializeField] private Transform _TransformHubCoins;
+    [SerializeField] private Text _LabelCoins;
 
     [Header("UI")]
-    [SerializeField] private Text _LabelCoins;
+    [SerializeField] private Transform _TransformHubCoins;
 
     private void Awake()
     {

@@ -52,9 +52,7 @@ namespace PlaneChellange
             StartCoroutine(FadeAndSwitchScenes(GetScene(), LoadSceneMode.Single));
         }
 
-        /// <summary>
-        /// Loads the player select scene over the current one and makes it the active scene.
-        /// </summary>
+        // The player select scene is loaded over the current one and made active.
         public void FadeAndLoadPlayerSelectScene()
         {
             StartCoroutine(FadeAndSwitchScenes(PlayerSelectSceneIndex, LoadSceneMode.Additive));

@@ -1,28 +1,22 @@
-// Stand-in for the Unity engine's components that the game scripts use: AudioSource, CanvasGroup,
-// Canvas and Sprite. Each tells the renderer stand-in what it shows.
-using System.Globalization;
-
+// Stand-in for the Unity engine's components that the game scripts use (AudioSource, CanvasGroup,
+// Canvas, Sprite, UnityEvent and the UI's Text, Image, Slider, Button). Each tells the renderer
+// stand-in what it shows.
 namespace UnityEngine
 {
     public class AudioSource : Component
     {
         public float volume = 1f;
-
         // How often Play was called: the stand-in's record of what was heard.
         public int PlayCount { get; private set; }
-
-        public void Play() { PlayCount++; }
-
-        internal override string Show() { return string.Format(CultureInfo.InvariantCulture, "AudioSource volume={0:0.##} plays={1}", volume, PlayCount); }
+        public void Play() => PlayCount++;
+        internal override string Show() => $"AudioSource volume={volume:0.##} plays={PlayCount}";
     }
 
     public class CanvasGroup : Component
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
-
-        internal override string Show() { return string.Format(CultureInfo.InvariantCulture, "CanvasGroup alpha={0:0.##} interactable={1} blocksRaycasts={2}", alpha, interactable, blocksRaycasts); }
+        public bool interactable = true, blocksRaycasts = true;
+        internal override string Show() => $"CanvasGroup alpha={alpha:0.##} interactable={interactable} blocksRaycasts={blocksRaycasts}";
     }
 
     public class Canvas : Component { }
@@ -38,35 +32,33 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         private UnityAction calls;
-        public void AddListener(UnityAction call) { calls += call; }
-        public void Invoke() { calls?.Invoke(); }
+        public void AddListener(UnityAction call) => calls += call;
+        public void Invoke() => calls?.Invoke();
     }
 }
 
 namespace UnityEngine.UI
 {
-    using UnityEngine.Events;
-
     public class Text : Component
     {
         public string text = "";
-        internal override string Show() { return "Text \"" + text + "\""; }
+        internal override string Show() => $"Text \"{text}\"";
     }
 
     public class Image : Component
     {
         public Sprite sprite;
-        internal override string Show() { return "Image sprite=" + (sprite ? sprite.name : "none"); }
+        internal override string Show() => "Image sprite=" + (sprite ? sprite.name : "none");
     }
 
     public class Slider : Component
     {
         public float value;
-        internal override string Show() { return "Slider value=" + value.ToString(CultureInfo.InvariantCulture); }
+        internal override string Show() => $"Slider value={value}";
     }
 
     public class Button : Component
     {
-        public UnityEvent onClick = new UnityEvent();
+        public Events.UnityEvent onClick = new();
     }
 }

@@ -1,87 +1,82 @@
-// Stand-in for the Unity engine's host side: the player loop at a fixed step, the key presses, the build
-// list, host-registered assets and the renderer (a print of what the active objects show).
+// Stand-in for the Unity engine's host side: the build list, host-registered assets, key presses, the
+// player loop at a fixed step and the renderer (a print of what the active objects show).
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using UnityEngine.SceneManagement;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class EngineHost
 {
-    public static class EngineHost
+    private static HashSet<KeyCode> pressed = new();
+
+    // The scenes in build order.
+    public static string[] BuildScenes = new string[0];
+    public static string LastOpenedURL { get; internal set; }
+    public static int FrameCount { get; private set; }
+    internal static HashSet<KeyCode> KeysDown { get; private set; } = new();
+
+    // An asset for Resources.Load; a GameObject leaves the scene.
+    public static void RegisterResource(string path, Object asset)
     {
-        private static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+        if (asset is GameObject go) Detach(go);
+        Resources.assets[path] = asset;
+    }
 
-        // The scenes in build order.
-        public static string[] BuildScenes = new string[0];
-        public static string LastOpenedURL { get; internal set; }
-        public static int FrameCount { get; private set; }
-        internal static HashSet<KeyCode> KeysDown { get; private set; } = new HashSet<KeyCode>();
+    private static void Detach(GameObject go)
+    {
+        GameObject.all.Remove(go);
+        foreach (Transform child in go.transform.children) Detach(child.gameObject);
+    }
 
-        // Registers a prefab or other asset for Resources.Load; a GameObject leaves its scene.
-        public static void RegisterResource(string path, Object asset)
+    // The key is down during the next frame.
+    public static void PressKey(KeyCode key) => pressed.Add(key);
+
+    // Runs the frames for that many seconds, one at least.
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds / Time.deltaTime)); i++) Frame();
+    }
+
+    private static void Frame()
+    {
+        FrameCount++;
+        Time.time += Time.deltaTime;
+        (KeysDown, pressed) = (pressed, new());
+        SceneManager.ApplyPendingLoads();
+        MonoBehaviour[] behaviours = GameObject.all.SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
+        foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy && !b.started))
         {
-            if (asset is GameObject go) Detach(go);
-            Resources.assets[path] = asset;
+            behaviour.started = true;
+            behaviour.Call("Start");
         }
+        foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy)) behaviour.Call("Update");
+        foreach (MonoBehaviour behaviour in behaviours.Where(b => b)) behaviour.RunScheduled();
+        KeysDown = new();
+    }
 
-        private static void Detach(GameObject go)
+    // One line for each active object that shows something: its path, then what it shows.
+    public static string Render()
+    {
+        var lines = GameObject.all.Where(go => go.activeInHierarchy).Select(go =>
         {
-            GameObject.all.Remove(go);
-            foreach (Transform child in go.transform.children) Detach(child.gameObject);
-        }
+            var shown = go.components.Select(c => c.Show()).Where(s => s != null).ToList();
+            if (go.transform.localScale != Vector3.one) shown.Add("scale=" + go.transform.localScale);
+            string path = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            return shown.Count == 0 ? null : path + ": " + string.Join(" | ", shown);
+        });
+        return string.Concat(lines.Where(line => line != null).Select(line => line + "\n"));
+    }
 
-        // The key is down during the next frame.
-        public static void PressKey(KeyCode key) { pressed.Add(key); }
-
-        public static void Run(float seconds)
-        {
-            for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds / Time.deltaTime)); i++) Frame();
-        }
-
-        private static void Frame()
-        {
-            FrameCount++;
-            Time.time += Time.deltaTime;
-            KeysDown = pressed;
-            pressed = new HashSet<KeyCode>();
-            SceneManager.ApplyPendingLoads();
-            MonoBehaviour[] behaviours = GameObject.all.SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy && !b.started))
-            {
-                behaviour.started = true;
-                behaviour.Call("Start");
-            }
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.gameObject.activeInHierarchy && b.started)) behaviour.Call("Update");
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b)) behaviour.RunScheduled();
-            KeysDown = new HashSet<KeyCode>();
-        }
-
-        // One line for each active object that shows something: path, then what its components show.
-        public static string Render()
-        {
-            StringBuilder output = new StringBuilder();
-            foreach (GameObject go in GameObject.all.Where(go => go.activeInHierarchy))
-            {
-                List<string> shown = go.components.Select(c => c.Show()).Where(s => s != null).ToList();
-                if (go.transform.localScale != Vector3.one) shown.Add("scale=" + go.transform.localScale);
-                if (shown.Count == 0) continue;
-                string path = go.name;
-                for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
-                output.AppendLine(path + ": " + string.Join(" | ", shown));
-            }
-            return output.ToString();
-        }
-
-        // Destroys every object, clears the scenes, the host settings and the clock: a fresh engine.
-        public static void Reset()
-        {
-            SceneManager.Reset();
-            foreach (GameObject go in GameObject.all.ToArray()) Object.DestroyImmediate(go);
-            Resources.assets.Clear();
-            pressed.Clear();
-            BuildScenes = new string[0];
-            LastOpenedURL = null;
-            Time.time = 0f;
-        }
+    // Destroys every object and clears the scenes, the host settings and the clock: a fresh engine.
+    public static void Reset()
+    {
+        SceneManager.Reset();
+        Resources.assets.Clear();
+        pressed.Clear();
+        BuildScenes = new string[0];
+        LastOpenedURL = null;
+        Time.time = 0f;
     }
 }

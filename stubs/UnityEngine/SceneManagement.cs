@@ -5,98 +5,92 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
 
-namespace UnityEngine.SceneManagement
-{
-    public enum LoadSceneMode { Single, Additive }
+namespace UnityEngine.SceneManagement;
 
-    public struct Scene
+public enum LoadSceneMode { Single, Additive }
+
+public record struct Scene(int buildIndex)
+{
+    public string name => buildIndex >= 0 ? EngineHost.BuildScenes[buildIndex] : null;
+}
+
+public static class SceneManager
+{
+    internal const int DontDestroyScene = -2;
+    private static readonly List<int> loaded = new();
+    private static readonly List<(int index, LoadSceneMode mode)> pending = new();
+    private static int active = -1, building = -1;
+
+    public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+    // The objects that the host builds while a scene loads belong to that scene.
+    internal static int SceneForNewObjects => building >= 0 ? building : active;
+
+    public static void LoadScene(string sceneName) => LoadScene(IndexOf(sceneName));
+
+    public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
+
+    public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
     {
-        public int buildIndex { get; }
-        public string name { get { return buildIndex >= 0 ? EngineHost.BuildScenes[buildIndex] : null; } }
-        internal Scene(int buildIndex) { this.buildIndex = buildIndex; }
+        if (sceneBuildIndex < 0 || sceneBuildIndex >= EngineHost.BuildScenes.Length) throw new ArgumentException($"Scene {sceneBuildIndex} is not in the build list");
+        pending.Add((sceneBuildIndex, mode));
     }
 
-    public static class SceneManager
+    public static void UnloadSceneAsync(string sceneName)
     {
-        internal const int DontDestroyScene = -2;
-        private static readonly List<int> loaded = new List<int>();
-        private static readonly List<KeyValuePair<int, LoadSceneMode>> pending = new List<KeyValuePair<int, LoadSceneMode>>();
-        private static int active = -1;
-        private static int building = -1;
+        int index = IndexOf(sceneName);
+        DestroyRoots(scene => scene == index);
+        loaded.Remove(index);
+        if (active == index) active = loaded.Count > 0 ? loaded[0] : -1;
+    }
 
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+    public static Scene GetActiveScene() => new(active);
 
-        // The objects that the host builds while a scene loads belong to that scene.
-        internal static int SceneForNewObjects { get { return building >= 0 ? building : active; } }
+    public static Scene GetSceneByBuildIndex(int buildIndex) => new(buildIndex);
 
-        public static void LoadScene(string sceneName) { LoadScene(IndexOf(sceneName)); }
+    public static bool SetActiveScene(Scene scene)
+    {
+        if (loaded.Contains(scene.buildIndex)) active = scene.buildIndex;
+        return active == scene.buildIndex;
+    }
 
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
+    private static int IndexOf(string sceneName)
+    {
+        int index = Array.IndexOf(EngineHost.BuildScenes, sceneName);
+        return index >= 0 ? index : throw new ArgumentException($"Scene '{sceneName}' is not in the build list");
+    }
 
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
+    private static void DestroyRoots(Func<int, bool> inScene)
+    {
+        foreach (GameObject go in GameObject.all.Where(go => go.transform.parent == null && inScene(go.scene)).ToArray()) Object.DestroyImmediate(go);
+    }
+
+    // At the start of each frame: a single load first destroys all but the DontDestroyOnLoad objects.
+    internal static void ApplyPendingLoads()
+    {
+        var loads = pending.ToArray();
+        pending.Clear();
+        foreach (var load in loads)
         {
-            if (sceneBuildIndex < 0 || sceneBuildIndex >= EngineHost.BuildScenes.Length) throw new ArgumentException("Scene " + sceneBuildIndex + " is not in the build list");
-            pending.Add(new KeyValuePair<int, LoadSceneMode>(sceneBuildIndex, mode));
-        }
-
-        public static void UnloadSceneAsync(string sceneName)
-        {
-            int index = IndexOf(sceneName);
-            DestroyRoots(scene => scene == index);
-            loaded.Remove(index);
-            if (active == index) active = loaded.Count > 0 ? loaded[0] : -1;
-        }
-
-        public static Scene GetActiveScene() { return new Scene(active); }
-
-        public static Scene GetSceneByBuildIndex(int buildIndex) { return new Scene(buildIndex); }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!loaded.Contains(scene.buildIndex)) return false;
-            active = scene.buildIndex;
-            return true;
-        }
-
-        private static int IndexOf(string sceneName)
-        {
-            int index = Array.IndexOf(EngineHost.BuildScenes, sceneName);
-            if (index < 0) throw new ArgumentException("Scene '" + sceneName + "' is not in the build list");
-            return index;
-        }
-
-        private static void DestroyRoots(Func<int, bool> inScene)
-        {
-            foreach (GameObject go in GameObject.all.Where(go => go.transform.parent == null && inScene(go.scene)).ToArray()) Object.DestroyImmediate(go);
-        }
-
-        // Called at the start of each frame: a single load destroys all but the DontDestroyOnLoad objects.
-        internal static void ApplyPendingLoads()
-        {
-            KeyValuePair<int, LoadSceneMode>[] loads = pending.ToArray();
-            pending.Clear();
-            foreach (KeyValuePair<int, LoadSceneMode> load in loads)
+            if (load.mode == LoadSceneMode.Single)
             {
-                if (load.Value == LoadSceneMode.Single)
-                {
-                    DestroyRoots(scene => scene != DontDestroyScene);
-                    loaded.Clear();
-                    active = load.Key;
-                }
-                loaded.Add(load.Key);
-                building = load.Key;
-                try { sceneLoaded?.Invoke(new Scene(load.Key), load.Value); }
-                finally { building = -1; }
+                DestroyRoots(scene => scene != DontDestroyScene);
+                loaded.Clear();
+                active = load.index;
             }
+            loaded.Add(load.index);
+            building = load.index;
+            try { sceneLoaded?.Invoke(new Scene(load.index), load.mode); }
+            finally { building = -1; }
         }
+    }
 
-        internal static void Reset()
-        {
-            DestroyRoots(scene => true);
-            loaded.Clear();
-            pending.Clear();
-            active = -1;
-            sceneLoaded = null;
-        }
+    internal static void Reset()
+    {
+        DestroyRoots(scene => true);
+        loaded.Clear();
+        pending.Clear();
+        active = -1;
+        sceneLoaded = null;
     }
 }
