@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class GameScenes
 {
-    private static readonly List<GameObject> roots = new List<GameObject>();
+    private static readonly List<GameObject> roots = new();
 
     public static void Start()
     {
@@ -21,7 +21,7 @@ public static class GameScenes
         GameObject tutorial = new GameObject("TutorialCanvas");
         tutorial.SetActive(false);
         tutorial.AddComponent<TutorialCanvas>();
-        tutorial.AddComponent<Text>().text = "Tap to fly, miss the walls";
+        tutorial.AddComponent<Text>().text = "Tap to fly";
         EngineHost.RegisterResource("TutorialCanvas", tutorial);
         EngineHost.RegisterResource("IconCoin", new Sprite { name = "IconCoin" });
         SceneManager.LoadScene((int)SceneEnums.SceneID.SceneDev);

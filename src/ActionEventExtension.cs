@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Dispatches action events to the behaviours that registered for them; a destroyed listener is
-/// dropped and not called.
-/// </summary>
+// Dispatches action events to the behaviours that registered for them; a destroyed listener is dropped
+// and not called.
 public static class ActionEventExtension
 {
     private static readonly List<(MonoBehaviour owner, ActionEnums.ActionID id, Action<object> callback)> _Listeners = new();

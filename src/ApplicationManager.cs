@@ -30,10 +30,8 @@ public class ApplicationManager : Singleton<ApplicationManager>
         }
     }
 
-    /// <summary>
-    /// Formats an amount of value x 1000^unit: the value, with up to two decimals when asked, then
-    /// the unit's suffix ("", K, M, B, T, then aa, ab, ...).
-    /// </summary>
+    // Formats an amount of value x 1000^unit: the value, with up to two decimals when asked, then the
+    // unit's suffix ("", K, M, B, T, then aa, ab, ...).
     public string AppendFromUnit(double value, int unit, bool decimals)
     {
         string number = decimals ? value.ToString("0.##", CultureInfo.InvariantCulture) : Math.Floor(value).ToString(CultureInfo.InvariantCulture);

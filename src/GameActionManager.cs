@@ -11,10 +11,8 @@ public class GameActionManager : Singleton<GameActionManager>
     [Header("Data")]
     [SerializeField] private float _FlyTime = 0.5f;
 
-    /// <summary>
-    /// Flies count coins from one position to another; they are destroyed on arrival, then onDone
-    /// runs once.
-    /// </summary>
+    // Flies count coins from one position to another; they are destroyed on arrival, then onDone runs
+    // once.
     public void InstanceFxCoins(Vector3 from, Vector3 to, int count, Action onDone)
     {
         StartCoroutine(FlyCoins(from, to, count, onDone));

@@ -20,9 +20,7 @@ public class GameManager : Singleton<GameManager>
         _BoardGroup.blocksRaycasts = true;
     }
 
-    /// <summary>
-    /// Keeps the merge reward that closing the dialog grants, then opens the dialog.
-    /// </summary>
+    // Keeps the merge reward that closing the dialog grants, then opens the dialog.
     public void OfferMergeReward(double _coins, int _unit)
     {
         mRewardCoins = _coins;

@@ -1,14 +1,10 @@
 using System;
 
-/// <summary>
-/// Amounts are kept as value x 1000^unit.
-/// </summary>
+// Amounts are kept as value x 1000^unit.
 public static class Helper
 {
-    /// <summary>
-    /// Normalises an amount: a value of 1000 or more moves up a unit, a value below 1 moves down
-    /// while the unit is above 0.
-    /// </summary>
+    // Normalises an amount: a value of 1000 or more moves up a unit, a value below 1 moves down while
+    // the unit is above 0.
     public static void FixUnit(ref double value, ref int unit)
     {
         while (value >= 1000)
@@ -23,9 +19,7 @@ public static class Helper
         }
     }
 
-    /// <summary>
-    /// Adds an amount of any unit, in the larger of the two units, then normalises.
-    /// </summary>
+    // Adds an amount of any unit, in the larger of the two units, then normalises.
     public static void AddValue(ref double value, ref int unit, double addValue, int addUnit)
     {
         if (addUnit > unit)

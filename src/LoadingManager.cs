@@ -33,10 +33,8 @@ public class LoadingManager : Singleton<LoadingManager>
         return this;
     }
 
-    /// <summary>
-    /// Loads the scene behind the loading screen when showHud is set, with the message when
-    /// showMessage is set.
-    /// </summary>
+    // Loads the scene behind the loading screen when showHud is set, with the message when showMessage
+    // is set.
     public LoadingManager Execute(string scene, bool showHud, bool showMessage, string message)
     {
         _TransformLoadingHud.gameObject.SetActive(showHud);

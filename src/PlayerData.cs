@@ -1,9 +1,7 @@
 using System.Globalization;
 using UnityEngine;
 
-/// <summary>
-/// The player's coins, as value x 1000^unit, read from PlayerPrefs.
-/// </summary>
+// The player's coins, as value x 1000^unit, read from PlayerPrefs.
 public static class PlayerData
 {
     public static double Coins = double.Parse(PlayerPrefs.GetString("Coins", "0"), CultureInfo.InvariantCulture);

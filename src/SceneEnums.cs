@@ -1,8 +1,6 @@
 public class SceneEnums
 {
-    /// <summary>
-    /// The scenes in build order.
-    /// </summary>
+    // The scenes in build order.
     public enum SceneID
     {
         SceneDev,

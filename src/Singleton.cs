@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// Base for the managers that exist once in a scene. Instance is the live one in the scene, or null
-/// where none exists; nothing is created on demand.
-/// </summary>
+// Base for the managers that exist once in a scene. Instance is the live one in the scene, or null
+// where none exists; nothing is created on demand.
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static T _Instance;
@@ -20,9 +18,6 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The same lookup as Instance, used to test whether one exists.
-    /// </summary>
     public static T InstanceAwake()
     {
         return Instance;

@@ -2,87 +2,83 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-namespace PlaneChellange
+namespace PlaneChellange;
+
+// Fades the screen to black over scene changes. Made on first use, with its fader canvas; both are kept
+// across loads.
+public class ScreenFaderSingleton : MonoBehaviour
 {
-    /// <summary>
-    /// Fades the screen to black over scene changes. Made on first use, with its fader canvas; both
-    /// are kept across loads.
-    /// </summary>
-    public class ScreenFaderSingleton : MonoBehaviour
+    private const int PlayerSelectSceneIndex = 2;
+
+    private static ScreenFaderSingleton _Instance;
+
+    public float fadeDuration = 0.5f;
+
+    private CanvasGroup faderCanvasGroup;
+
+    public static ScreenFaderSingleton Instance
     {
-        private const int PlayerSelectSceneIndex = 2;
-
-        private static ScreenFaderSingleton _Instance;
-
-        public float fadeDuration = 0.5f;
-
-        private CanvasGroup faderCanvasGroup;
-
-        public static ScreenFaderSingleton Instance
+        get
         {
-            get
+            if (_Instance == null)
             {
-                if (_Instance == null)
-                {
-                    GameObject singleton = new GameObject("(singleton)ScreenFaderSingleton");
-                    _Instance = singleton.AddComponent<ScreenFaderSingleton>();
-                    DontDestroyOnLoad(singleton);
-                }
-                return _Instance;
+                GameObject singleton = new GameObject("(singleton)ScreenFaderSingleton");
+                _Instance = singleton.AddComponent<ScreenFaderSingleton>();
+                DontDestroyOnLoad(singleton);
             }
+            return _Instance;
         }
+    }
 
-        private void Awake()
+    private void Awake()
+    {
+        GameObject faderCanvas = new GameObject("FaderCanvas(DontDestroyOnLoad)");
+        faderCanvas.AddComponent<Canvas>();
+        faderCanvasGroup = faderCanvas.AddComponent<CanvasGroup>();
+        faderCanvasGroup.alpha = 0;
+        faderCanvasGroup.blocksRaycasts = false;
+        DontDestroyOnLoad(faderCanvas);
+    }
+
+    public int GetScene()
+    {
+        return SceneManager.GetActiveScene().buildIndex;
+    }
+
+    public void FadeAndReloadLevel()
+    {
+        StartCoroutine(FadeAndSwitchScenes(GetScene(), LoadSceneMode.Single));
+    }
+
+    // The player select scene is loaded over the current one and made active.
+    public void FadeAndLoadPlayerSelectScene()
+    {
+        StartCoroutine(FadeAndSwitchScenes(PlayerSelectSceneIndex, LoadSceneMode.Additive));
+    }
+
+    IEnumerator FadeAndSwitchScenes(int buildIndex, LoadSceneMode mode)
+    {
+        yield return Fade(1);
+        SceneManager.LoadScene(buildIndex, mode);
+        yield return null;
+        if (mode == LoadSceneMode.Additive)
         {
-            GameObject faderCanvas = new GameObject("FaderCanvas(DontDestroyOnLoad)");
-            faderCanvas.AddComponent<Canvas>();
-            faderCanvasGroup = faderCanvas.AddComponent<CanvasGroup>();
-            faderCanvasGroup.alpha = 0;
-            faderCanvasGroup.blocksRaycasts = false;
-            DontDestroyOnLoad(faderCanvas);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByBuildIndex(buildIndex));
         }
+        yield return Fade(0);
+    }
 
-        public int GetScene()
+    IEnumerator Fade(float finalAlpha)
+    {
+        faderCanvasGroup.blocksRaycasts = true;
+        float alpha = faderCanvasGroup.alpha;
+        for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / fadeDuration)
         {
-            return SceneManager.GetActiveScene().buildIndex;
-        }
-
-        public void FadeAndReloadLevel()
-        {
-            StartCoroutine(FadeAndSwitchScenes(GetScene(), LoadSceneMode.Single));
-        }
-
-        // The player select scene is loaded over the current one and made active.
-        public void FadeAndLoadPlayerSelectScene()
-        {
-            StartCoroutine(FadeAndSwitchScenes(PlayerSelectSceneIndex, LoadSceneMode.Additive));
-        }
-
-        IEnumerator FadeAndSwitchScenes(int buildIndex, LoadSceneMode mode)
-        {
-            yield return Fade(1);
-            SceneManager.LoadScene(buildIndex, mode);
-            // The scene is loaded on the next frame.
+            faderCanvasGroup.alpha = Mathf.Lerp(alpha, finalAlpha, t);
             yield return null;
-            if (mode == LoadSceneMode.Additive)
-            {
-                SceneManager.SetActiveScene(SceneManager.GetSceneByBuildIndex(buildIndex));
-            }
-            yield return Fade(0);
         }
 
-        IEnumerator Fade(float finalAlpha)
-        {
-            faderCanvasGroup.blocksRaycasts = true;
-            float alpha = faderCanvasGroup.alpha;
-            for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / fadeDuration)
-            {
-                faderCanvasGroup.alpha = Mathf.Lerp(alpha, finalAlpha, t);
-                yield return null;
-            }
-
-            faderCanvasGroup.alpha = finalAlpha;
-            faderCanvasGroup.blocksRaycasts = finalAlpha > 0;
-        }
+        faderCanvasGroup.alpha = finalAlpha;
+        faderCanvasGroup.blocksRaycasts = finalAlpha > 0;
     }
 }

@@ -1,27 +1,23 @@
 using System.Collections;
 using UnityEngine;
 
-namespace PlaneChellange
+namespace PlaneChellange;
+
+public class TutorialCanvas : MonoBehaviour
 {
-    /// <summary>
-    /// The first-time tutorial: shown once, then it starts the level.
-    /// </summary>
-    public class TutorialCanvas : MonoBehaviour
+    public float displayTime = 3f;
+
+    public void CallForTutorialCanvas()
     {
-        public float displayTime = 3f;
+        gameObject.SetActive(true);
+        PlayerPrefs.SetInt("showedTut", 1);
+        StartCoroutine(CloseAfterDisplay());
+    }
 
-        public void CallForTutorialCanvas()
-        {
-            gameObject.SetActive(true);
-            PlayerPrefs.SetInt("showedTut", 1);
-            StartCoroutine(CloseAfterDisplay());
-        }
-
-        IEnumerator CloseAfterDisplay()
-        {
-            yield return new WaitForSeconds(displayTime);
-            Destroy(gameObject);
-            UIManager.Instance.StartLevel();
-        }
+    IEnumerator CloseAfterDisplay()
+    {
+        yield return new WaitForSeconds(displayTime);
+        Destroy(gameObject);
+        UIManager.Instance.StartLevel();
     }
 }

@@ -15,7 +15,6 @@ public class Tween
     internal float duration, elapsed;
     internal Ease ease = Ease.OutQuad;
 
-    // Advances one frame; false once complete or when the target is gone.
     internal bool Advance()
     {
         if (!target) return false;
@@ -26,13 +25,11 @@ public class Tween
     }
 }
 
-public class Tweener : Tween { }
-
 public static class ShortcutExtensions
 {
-    public static Tweener DOScale(this Transform target, float endValue, float duration)
+    public static Tween DOScale(this Transform target, float endValue, float duration)
     {
-        Tweener tween = new Tweener { target = target, from = target.localScale, to = Vector3.one * endValue, duration = duration };
+        Tween tween = new Tween { target = target, from = target.localScale, to = Vector3.one * endValue, duration = duration };
         DOTweenComponent.Add(tween);
         return tween;
     }
@@ -40,7 +37,7 @@ public static class ShortcutExtensions
 
 public static class TweenSettingsExtensions
 {
-    public static T SetEase<T>(this T tween, Ease ease) where T : Tween
+    public static Tween SetEase(this Tween tween, Ease ease)
     {
         tween.ease = ease;
         return tween;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine;
 
@@ -23,7 +22,6 @@ public class Component : Object
         return default;
     }
 
-    // Active objects only, as in Unity.
     public T[] GetComponentsInChildren<T>() =>
         gameObject.activeInHierarchy ? gameObject.components.OfType<T>().Concat(transform.children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray() : new T[0];
 
@@ -35,7 +33,7 @@ public class Component : Object
         return copy;
     }
 
-    // What the renderer stand-in prints for this component; null when it shows nothing.
+    // What the renderer stand-in prints; null for nothing.
     internal virtual string Show() => null;
 }
 
@@ -74,15 +72,13 @@ public class MonoBehaviour : Component
         awoken = true;
     }
 
-    // Unity finds the message methods by name, private ones too.
     internal void Call(string method)
     {
         for (Type type = GetType(); type != null; type = type.BaseType)
         {
             MethodInfo info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
             if (info == null) continue;
-            try { info.Invoke(this, null); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            info.Invoke(this, null);
             return;
         }
     }
@@ -100,8 +96,7 @@ public class MonoBehaviour : Component
 
     public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, repeatRate, new[] { Time.time + time }));
 
-    // Runs the routine to its next yield: null waits a frame, WaitForSeconds that long, and an
-    // IEnumerator runs nested before the routine goes on.
+    // To the next yield: null waits a frame, WaitForSeconds that long, an IEnumerator runs nested.
     private void Step(Coroutine coroutine)
     {
         coroutine.steppedFrame = EngineHost.FrameCount;
@@ -118,8 +113,7 @@ public class MonoBehaviour : Component
         coroutines.Remove(coroutine);
     }
 
-    // One frame of this behaviour's invokes and coroutines; deactivating or destroying the object
-    // stops its coroutines, as in Unity.
+    // Deactivating or destroying the object stops its coroutines, as in Unity.
     internal void RunScheduled()
     {
         foreach (var invoke in invokes.ToArray())

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's components that the game scripts use (AudioSource, CanvasGroup,
-// Canvas, Sprite, UnityEvent and the UI's Text, Image, Slider, Button). Each tells the renderer
+// Canvas, Sprite and the UI's Text, Image, Slider, Button with its UnityEvent). Each tells the renderer
 // stand-in what it shows.
 namespace UnityEngine
 {
     public class AudioSource : Component
     {
         public float volume = 1f;
-        // How often Play was called: the stand-in's record of what was heard.
         public int PlayCount { get; private set; }
         public void Play() => PlayCount++;
         internal override string Show() => $"AudioSource volume={volume:0.##} plays={PlayCount}";
@@ -22,19 +21,6 @@ namespace UnityEngine
     public class Canvas : Component { }
 
     public class Sprite : Object { }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
-    public class UnityEvent
-    {
-        private UnityAction calls;
-        public void AddListener(UnityAction call) => calls += call;
-        public void Invoke() => calls?.Invoke();
-    }
 }
 
 namespace UnityEngine.UI
@@ -59,6 +45,13 @@ namespace UnityEngine.UI
 
     public class Button : Component
     {
-        public Events.UnityEvent onClick = new();
+        public UnityEvent onClick = new();
+    }
+
+    public class UnityEvent
+    {
+        private System.Action calls;
+        public void AddListener(System.Action call) => calls += call;
+        public void Invoke() => calls?.Invoke();
     }
 }

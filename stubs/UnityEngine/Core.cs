@@ -20,7 +20,6 @@ public record struct Vector3(float x, float y, float z)
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-    public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 }
 
 public struct Quaternion
@@ -41,7 +40,6 @@ public static class Debug
 
 public static class Time
 {
-    // The fixed step of the host's player loop.
     public static float deltaTime => 1f / 30f;
     public static float time { get; internal set; }
 }
@@ -51,7 +49,6 @@ public class WaitForSeconds(float seconds)
     internal readonly float seconds = seconds;
 }
 
-// Kept in memory for the run; DeleteAll clears them.
 public static class PlayerPrefs
 {
     private static readonly Dictionary<string, object> values = new();

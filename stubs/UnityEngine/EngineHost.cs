@@ -10,7 +10,6 @@ public static class EngineHost
 {
     private static HashSet<KeyCode> pressed = new();
 
-    // The scenes in build order.
     public static string[] BuildScenes = new string[0];
     public static string LastOpenedURL { get; internal set; }
     public static int FrameCount { get; private set; }
@@ -32,7 +31,6 @@ public static class EngineHost
     // The key is down during the next frame.
     public static void PressKey(KeyCode key) => pressed.Add(key);
 
-    // Runs the frames for that many seconds, one at least.
     public static void Run(float seconds)
     {
         for (int i = 0; i < System.Math.Max(1, (int)System.Math.Round(seconds / Time.deltaTime)); i++) Frame();
@@ -69,7 +67,6 @@ public static class EngineHost
         return string.Concat(lines.Where(line => line != null).Select(line => line + "\n"));
     }
 
-    // Destroys every object and clears the scenes, the host settings and the clock: a fresh engine.
     public static void Reset()
     {
         SceneManager.Reset();

@@ -9,10 +9,9 @@ namespace UnityEngine;
 
 public class Object
 {
-    private string objectName;
     internal bool destroyed;
 
-    public virtual string name { get => objectName; set => objectName = value; }
+    public virtual string name { get; set; }
 
     // A destroyed object compares equal to null and is false, as in Unity.
     public static implicit operator bool(Object obj) => !ReferenceEquals(obj, null) && !obj.destroyed;
@@ -21,9 +20,9 @@ public class Object
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        GameObject copy = original.Copy();
-        copy.name += "(Clone)";
-        copy.transform.position = position;
+        GameObject copy = new GameObject(original.name + "(Clone)") { activeSelf = false };
+        (copy.transform.position, copy.transform.localScale) = (position, original.transform.localScale);
+        foreach (Component component in original.components.Where(c => c is not Transform)) component.CloneTo(copy);
         copy.SetActive(original.activeSelf);
         return copy;
     }
@@ -33,16 +32,10 @@ public class Object
     public static void DestroyImmediate(Object obj)
     {
         if (!obj) return;
-        obj.destroyed = true;
-        if (obj is Component component)
-        {
-            component.gameObject.components.Remove(component);
-            return;
-        }
         GameObject go = (GameObject)obj;
         foreach (Transform child in go.transform.children.ToArray()) DestroyImmediate(child.gameObject);
         go.transform.SetParent(null);
-        foreach (Component c in go.components) c.destroyed = true;
+        foreach (Object o in go.components.Append<Object>(go)) o.destroyed = true;
         GameObject.all.Remove(go);
     }
 
@@ -60,13 +53,12 @@ public class Object
 
 public sealed class GameObject : Object
 {
-    // Every live object in a scene (assets registered with Resources are not here).
     internal static readonly List<GameObject> all = new();
     internal readonly List<Component> components = new();
     internal int scene = SceneManager.SceneForNewObjects;
 
     public Transform transform { get; }
-    public bool activeSelf { get; private set; } = true;
+    public bool activeSelf { get; internal set; } = true;
     public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
     public GameObject(string name)
@@ -104,19 +96,4 @@ public sealed class GameObject : Object
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
     public static GameObject Find(string name) => all.FirstOrDefault(go => go.activeInHierarchy && go.name == name);
-
-    // Copies this object with its components and children, inactive; Instantiate activates it.
-    internal GameObject Copy()
-    {
-        GameObject copy = new GameObject(name) { activeSelf = false };
-        copy.transform.localScale = transform.localScale;
-        foreach (Component component in components.Where(c => c is not Transform)) component.CloneTo(copy);
-        foreach (Transform child in transform.children.ToArray())
-        {
-            GameObject childCopy = child.gameObject.Copy();
-            childCopy.transform.SetParent(copy.transform);
-            childCopy.activeSelf = child.gameObject.activeSelf;
-        }
-        return copy;
-    }
 }

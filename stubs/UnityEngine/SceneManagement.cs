@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement;
 
@@ -21,7 +20,7 @@ public static class SceneManager
     private static readonly List<(int index, LoadSceneMode mode)> pending = new();
     private static int active = -1, building = -1;
 
-    public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+    public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
     // The objects that the host builds while a scene loads belong to that scene.
     internal static int SceneForNewObjects => building >= 0 ? building : active;
@@ -30,11 +29,7 @@ public static class SceneManager
 
     public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
 
-    public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-    {
-        if (sceneBuildIndex < 0 || sceneBuildIndex >= EngineHost.BuildScenes.Length) throw new ArgumentException($"Scene {sceneBuildIndex} is not in the build list");
-        pending.Add((sceneBuildIndex, mode));
-    }
+    public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => pending.Add((sceneBuildIndex, mode));
 
     public static void UnloadSceneAsync(string sceneName)
     {
