@@ -63,7 +63,7 @@ public class Coroutine
 public class MonoBehaviour : Component
 {
     private List<Coroutine> coroutines = new();
-    private List<(string method, float rate, float[] next)> invokes = new();
+    private List<(string method, float rate, float next)> invokes = new();
     internal bool awoken, started;
 
     internal void RunAwake()
@@ -94,7 +94,7 @@ public class MonoBehaviour : Component
 
     public void StopAllCoroutines() => coroutines.Clear();
 
-    public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, repeatRate, new[] { Time.time + time }));
+    public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, repeatRate, Time.time + time));
 
     // To the next yield: null waits a frame, WaitForSeconds that long, an IEnumerator runs nested.
     private void Step(Coroutine coroutine)
@@ -116,11 +116,12 @@ public class MonoBehaviour : Component
     // Deactivating or destroying the object stops its coroutines, as in Unity.
     internal void RunScheduled()
     {
-        foreach (var invoke in invokes.ToArray())
+        for (int i = 0; i < invokes.Count; i++)
         {
-            if (!this || !gameObject.activeInHierarchy || Time.time < invoke.next[0]) continue;
-            invoke.next[0] += invoke.rate;
-            Call(invoke.method);
+            var (method, rate, next) = invokes[i];
+            if (!this || !gameObject.activeInHierarchy || Time.time < next) continue;
+            invokes[i] = (method, rate, next + rate);
+            Call(method);
         }
         foreach (Coroutine coroutine in coroutines.ToArray())
         {
