@@ -26,7 +26,6 @@ public class GameManager : Singleton<GameManager>
         mRewardCoins = _coins;
         mRewardUnit = _unit;
         Singleton<MergeRewardManager>.Instance.MergeReward(_coins, _unit);
-        Singleton<MergeRewardManager>.Instance.EnableHud();
     }
 
     public void RewardCoinNormal()

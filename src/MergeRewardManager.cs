@@ -16,7 +16,7 @@ public class MergeRewardManager : Singleton<MergeRewardManager>, IDialog
     {
         normalReward = true;
         mUI_MergeReward.Init(_coins, _unit);
-        mUI_MergeReward.EnableHud();
+        EnableHud();
     }
 
     public void EnableHud()
