@@ -159,7 +159,7 @@ public class UIManager : MonoBehaviour
     {
         // Scene index 2 is treated as the player select scene. There the whole root canvas stops
         // taking clicks, and it is re-enabled in any other scene on the next SlowUpdate.
-        if(ScreenFaderSingleton.Instance.GetScene() == 2)
+        if(ScreenFaderSingleton.Instance.GetScene() == (int)SceneEnums.SceneID.PlayerSelectScene)
         {
             rootCanvasGroup.interactable = false;
             rootCanvasGroup.blocksRaycasts = false;

@@ -8,8 +8,6 @@ namespace PlaneChellange;
 // across loads.
 public class ScreenFaderSingleton : MonoBehaviour
 {
-    private const int PlayerSelectSceneIndex = 2;
-
     private static ScreenFaderSingleton _Instance;
 
     public float fadeDuration = 0.5f;
@@ -53,7 +51,7 @@ public class ScreenFaderSingleton : MonoBehaviour
     // The player select scene is loaded over the current one and made active.
     public void FadeAndLoadPlayerSelectScene()
     {
-        StartCoroutine(FadeAndSwitchScenes(PlayerSelectSceneIndex, LoadSceneMode.Additive));
+        StartCoroutine(FadeAndSwitchScenes((int)SceneEnums.SceneID.PlayerSelectScene, LoadSceneMode.Additive));
     }
 
     IEnumerator FadeAndSwitchScenes(int buildIndex, LoadSceneMode mode)
