@@ -47,14 +47,14 @@ public static class LoadingManagerExtension
         {
             return Singleton<LoadingManager>.Instance.RegisterEvent(onStart, onEnd).Execute(scene, true, true, message);
         }
-        if (!ReferenceEquals(onStart, null))
+        if (onStart != null)
         {
             onStart();
         }
         // LoadScene finishes on the next frame, so onEnd runs before the new scene is actually
         // active.
         SceneManager.LoadScene(scene);
-        if (!ReferenceEquals(onEnd, null))
+        if (onEnd != null)
         {
             onEnd();
         }

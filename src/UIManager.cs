@@ -248,7 +248,7 @@ public class UIManager : MonoBehaviour
         // This caches the saved highest gem score as the base that SlowUpdate adds the run's gems
         // to. Call it again whenever that saved value changes.
         gemAmtHolder = GameVariables.playerHighestGemScore;
-        gemText.text = "x" + (gemAmtHolder);
+        gemText.text = "x" + gemAmtHolder;
     }
     public bool AreOnAndroidDevice()
     {
@@ -518,7 +518,7 @@ public class UIManager : MonoBehaviour
         }
         else
         {
-            GameObject easyCanvas = Instantiate(GameVariables.GetTutorialCanvasPrefab(), (new Vector3(0, 0, 0)), Quaternion.identity);
+            GameObject easyCanvas = Instantiate(GameVariables.GetTutorialCanvasPrefab(), Vector3.zero, Quaternion.identity);
             TutorialCanvas tut = easyCanvas.GetComponent<TutorialCanvas>();
             tut.CallForTutorialCanvas();
         }
